@@ -1,0 +1,96 @@
+using System;
+using System.Text.RegularExpressions;
+using OpenQA.Selenium;
+using Xunit;
+
+namespace WebHtmlEdit.Tests
+{
+	[Collection("Example")]
+	public class EditorTests
+	{
+		readonly ExampleSite site;
+
+		public EditorTests(ExampleSite site) { this.site = site; }
+
+		#region Server side and editing core
+
+		[Fact]
+		public void PageRendersTheEditor()
+		{
+			string page = site.Http.GetStringAsync(site.Address).Result;
+			Assert.Contains("Powered by WebHtmlEdit TRIAL Version.", page);
+			Assert.Matches("<style[^>]*>.*\\.hover.*\\.unhover.*</style>", page);
+			Assert.Contains("alt=\"Bold\"", page);
+			Assert.Contains("name=\"Editor1_selectFont\"", page);
+			Assert.Contains("name=\"Editor1_selectSize\"", page);
+			Assert.Contains("<iframe frameborder=0 onload=\"InitText('Editor1')\" id=\"Editor1_message\"", page);
+			Assert.Contains(">&lt;p&gt;Hello, &lt;b&gt;world&lt;/b&gt;!&lt;/p&gt;</textarea>", page);
+			Assert.Contains("background=\"HtmlEditImgs/gradient2.gif\"", page);
+			foreach (Match image in Regex.Matches(page, "(?:src|background)=\"(HtmlEditImgs/[^\"]+)\""))
+				Assert.True(site.Http.GetAsync(new Uri(new Uri(site.Address), image.Groups[1].Value)).Result.IsSuccessStatusCode, image.Value);
+		}
+
+		[Fact]
+		public void ControlServesItsScripts()
+		{
+			var script = site.Http.GetAsync(site.Address + "?HtmlEditScript=editor.js").Result;
+			Assert.Equal("text/javascript", script.Content.Headers.ContentType.MediaType);
+			Assert.Contains("function FormatText(id, command, value)", script.Content.ReadAsStringAsync().Result);
+			var unknown = site.Http.GetAsync(site.Address + "?HtmlEditScript=none.js").Result;
+			Assert.Contains("Error retrieving from Resources. Tried &#39;WebHtmlEdit.none.js&#39;", unknown.Content.ReadAsStringAsync().Result);
+		}
+
+		[Fact]
+		public void TextMadeBoldComesBackAfterPost()
+		{
+			site.Open();
+			site.Script("document.getElementById('Editor1_message').contentDocument.body.innerHTML = ''");
+			site.Type("Typed text");
+			site.SelectAll();
+			site.Click("Bold");
+			site.Submit();
+			Assert.Equal("<b>Typed text</b>", site.FrameHtml());
+		}
+
+		[Fact]
+		public void WordButtonExportsTheHtml()
+		{
+			site.Open();
+			site.Type("Word");
+			site.Click("Export to word");
+			string document = site.Downloaded("msword.doc");
+			Assert.StartsWith("<html><head><title>Word Document</title></head><body>", document);
+			Assert.Contains("Word", document);
+			Assert.Contains("<b>world</b>", document);
+		}
+
+		[Fact]
+		public void HtmlViewShowsAndTakesBackTheSource()
+		{
+			site.Open();
+			var source = site.Browser.FindElement(By.Id("Editor1_NMH"));
+			site.Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
+			site.WaitFor(() => source.Displayed);
+			Assert.False(site.Browser.FindElement(By.Id("Editor1_message")).Displayed);
+			Assert.True(site.Browser.FindElement(By.Id("Editor1_im2")).Displayed);
+			Assert.Equal("<p>Hello, <b>world</b>!</p>", source.GetDomProperty("value"));
+
+			source.Clear();
+			source.SendKeys("<i>Edited</i>");
+			site.Browser.FindElement(By.CssSelector("#Editor1_im2 area")).Click();
+			site.WaitFor(() => !source.Displayed);
+			Assert.True(site.Browser.FindElement(By.Id("Editor1_im1")).Displayed);
+			Assert.Equal("<i>Edited</i>", site.FrameHtml());
+
+			// Posted from the HTML view, the source as edited there comes back.
+			site.Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
+			site.WaitFor(() => source.Displayed);
+			source.Clear();
+			source.SendKeys("<u>Posted</u>");
+			site.Submit();
+			Assert.Equal("<u>Posted</u>", site.FrameHtml());
+		}
+
+		#endregion
+	}
+}
