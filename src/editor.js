@@ -34,7 +34,78 @@ function FormatText(id, command, value)
 {
 	var frame = GetFrame(id).contentWindow;
 	frame.focus();
-	frame.document.execCommand(command, false, value);
+	// Chromium has no InsertMarquee command and refuses paste to pages: both are done here.
+	if (command == 'InsertMarquee')
+		WrapSelection(id, 'marquee');
+	else if (command == 'paste')
+		navigator.clipboard.readText().then(function (text) { frame.document.execCommand('insertText', false, text); });
+	else
+		frame.document.execCommand(command, false, value);
+}
+
+// Puts the selected content of the frame into a new element (an empty one where nothing is selected).
+function WrapSelection(id, tagName)
+{
+	var frame = GetFrame(id).contentWindow;
+	frame.focus();
+	var element = frame.document.createElement(tagName);
+	var selection = frame.getSelection();
+	if (selection.rangeCount == 0)
+	{
+		frame.document.body.appendChild(element);
+		return;
+	}
+	var range = selection.getRangeAt(0);
+	element.appendChild(range.extractContents());
+	range.insertNode(element);
+}
+
+function AddHTML(id, html)
+{
+	FormatText(id, 'insertHTML', html);
+}
+
+function AddBR(id)
+{
+	AddHTML(id, '<br>');
+}
+
+function AddDIV(id)
+{
+	WrapSelection(id, 'div');
+}
+
+function AddSPAN(id)
+{
+	WrapSelection(id, 'span');
+}
+
+function AddImage(id)
+{
+	var address = prompt('Enter the image address', '');
+	if (address != null && address != '')
+		FormatText(id, 'InsertImage', address);
+}
+
+// Saves the current HTML as an HTML document, downloaded by the browser.
+function Save(id)
+{
+	var link = document.createElement('a');
+	link.href = URL.createObjectURL(new Blob([GetDocument(id)], { type: 'text/html' }));
+	link.download = 'document.html';
+	link.click();
+}
+
+function Preview(id)
+{
+	var preview = window.open('', '_blank');
+	preview.document.write(GetDocument(id));
+	preview.document.close();
+}
+
+function GetDocument(id)
+{
+	return '<html><head><title>' + document.title + '</title></head><body>' + GetHTML(id) + '</body></html>';
 }
 
 function ShowHTML(id)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using OpenQA.Selenium;
 using Xunit;
@@ -46,7 +48,7 @@ namespace WebHtmlEdit.Tests
 			site.Open();
 			site.Script("document.getElementById('Editor1_message').contentDocument.body.innerHTML = ''");
 			site.Type("Typed text");
-			site.SelectAll();
+			site.Select("body");
 			site.Click("Bold");
 			site.Submit();
 			Assert.Equal("<b>Typed text</b>", site.FrameHtml());
@@ -89,6 +91,93 @@ namespace WebHtmlEdit.Tests
 			source.SendKeys("<u>Posted</u>");
 			site.Submit();
 			Assert.Equal("<u>Posted</u>", site.FrameHtml());
+		}
+
+		#endregion
+
+		#region Toolbar actions
+
+		[Fact]
+		public void NewLineInsertsBreak()
+		{
+			site.Open();
+			site.Type("Line");
+			site.Click("New line");
+			Assert.Contains("Line<br>", site.FrameHtml());
+		}
+
+		[Fact]
+		public void CopyrightButtonInsertsSign()
+		{
+			site.Open();
+			site.Type("C");
+			site.Click("Copyright sign");
+			Assert.Contains("C\u00a9", site.FrameHtml());
+		}
+
+		[Fact]
+		public void DivButtonWrapsSelection()
+		{
+			site.Open();
+			site.Select("b");
+			site.Click("Insert DIV Tag");
+			Assert.Equal("<p>Hello, <b><div>world</div></b>!</p>", site.FrameHtml());
+		}
+
+		[Fact]
+		public void ImageButtonInsertsAnsweredAddress()
+		{
+			site.Open();
+			site.Type("I");
+			site.Click("Image");
+			site.Answer("pic.gif");
+			Assert.Contains("<img src=\"pic.gif\">", site.FrameHtml());
+			site.Click("Image");
+			site.Answer("");
+			Assert.Single(Regex.Matches(site.FrameHtml(), "<img"));
+		}
+
+		[Fact]
+		public void MarqueeButtonWrapsSelection()
+		{
+			site.Open();
+			site.Select("b");
+			site.Click("Scrolling text marquee");
+			Assert.Equal("<p>Hello, <b><marquee>world</marquee></b>!</p>", site.FrameHtml());
+		}
+
+		[Fact]
+		public void CutThenPasteMovesText()
+		{
+			site.Browser.ExecuteCdpCommand("Browser.grantPermissions", new Dictionary<string, object> { ["permissions"] = new[] { "clipboardReadWrite", "clipboardSanitizedWrite" } });
+			site.Open();
+			site.Select("b");
+			site.Click("Cut");
+			Assert.DoesNotContain("world", site.FrameHtml());
+			site.Select("p");
+			site.Click("Paste");
+			site.WaitFor(() => site.FrameHtml() == "<p>world</p>");
+		}
+
+		[Fact]
+		public void SaveDownloadsTheHtml()
+		{
+			site.Open();
+			site.Click("Save as...");
+			Assert.Contains("<body><p>Hello, <b>world</b>!</p></body>", site.Downloaded("document.html"));
+		}
+
+		[Fact]
+		public void PreviewOpensWindowWithTheHtml()
+		{
+			site.Open();
+			site.Click("Preview in browser");
+			string editor = site.Browser.CurrentWindowHandle;
+			site.Browser.SwitchTo().Window(site.Browser.WindowHandles.Last());
+			string preview = site.Browser.FindElement(By.TagName("body")).GetDomProperty("innerHTML");
+			site.Browser.Close();
+			site.Browser.SwitchTo().Window(editor);
+			Assert.Equal("<p>Hello, <b>world</b>!</p>", preview);
 		}
 
 		#endregion

@@ -68,7 +68,10 @@ namespace WebHtmlEdit.Tests
 
 		public string FrameHtml() => (string)Script("return document.getElementById('Editor1_message').contentDocument.body.innerHTML");
 
-		public void SelectAll() => Script("document.getElementById('Editor1_message').contentDocument.execCommand('selectAll')");
+		// Selects the content of the frame's first element that the CSS selector finds.
+		public void Select(string selector) => Script("var doc = document.getElementById('Editor1_message').contentDocument;" +
+			"var range = doc.createRange(); range.selectNodeContents(doc.querySelector('" + selector + "'));" +
+			"doc.getSelection().removeAllRanges(); doc.getSelection().addRange(range);");
 
 		public void Click(string alt) => Browser.FindElement(By.CssSelector("[alt='" + alt + "']")).Click();
 
