@@ -132,6 +132,9 @@ function SwitchView(id, html)
 // which pass the server's request validation and which OnInit turns back.
 function BeforeSubmit(id)
 {
+	var source = document.getElementById(id + '_NMH');
 	var html = GetHTML(id);
-	document.getElementById(id + '_NMH').value = html.replace(/</g, '&lt;').replace(/>/g, '&gt;');
+	source.value = html.replace(/</g, '&lt;').replace(/>/g, '&gt;');
+	// The form's values are taken by now: the textarea gets its HTML back for a page that stays (export to Word).
+	setTimeout(function () { source.value = html; }, 0);
 }

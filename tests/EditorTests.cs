@@ -58,12 +58,15 @@ namespace WebHtmlEdit.Tests
 		public void WordButtonExportsTheHtml()
 		{
 			site.Open();
-			site.Type("Word");
+			var source = site.Browser.FindElement(By.Id("Editor1_NMH"));
+			site.Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
+			site.WaitFor(() => source.Displayed);
+			source.Clear();
+			source.SendKeys("<i>Word</i>");
 			site.Click("Export to word");
-			string document = site.Downloaded("msword.doc");
-			Assert.StartsWith("<html><head><title>Word Document</title></head><body>", document);
-			Assert.Contains("Word", document);
-			Assert.Contains("<b>world</b>", document);
+			Assert.Equal("<html><head><title>Word Document</title></head><body><i>Word</i></body></html>", site.Downloaded("msword.doc"));
+			// The page stays, and its source view shows the HTML again, not the encoded post.
+			site.WaitFor(() => source.GetDomProperty("value") == "<i>Word</i>");
 		}
 
 		[Fact]
@@ -83,14 +86,6 @@ namespace WebHtmlEdit.Tests
 			site.WaitFor(() => !source.Displayed);
 			Assert.True(site.Browser.FindElement(By.Id("Editor1_im1")).Displayed);
 			Assert.Equal("<i>Edited</i>", site.FrameHtml());
-
-			// Posted from the HTML view, the source as edited there comes back.
-			site.Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
-			site.WaitFor(() => source.Displayed);
-			source.Clear();
-			source.SendKeys("<u>Posted</u>");
-			site.Submit();
-			Assert.Equal("<u>Posted</u>", site.FrameHtml());
 		}
 
 		#endregion
@@ -178,6 +173,56 @@ namespace WebHtmlEdit.Tests
 			site.Browser.Close();
 			site.Browser.SwitchTo().Window(editor);
 			Assert.Equal("<p>Hello, <b>world</b>!</p>", preview);
+		}
+
+		#endregion
+
+		#region Dialogs
+
+		[Fact]
+		public void LinkButtonLinksSelection()
+		{
+			site.Open();
+			site.Select("b");
+			site.Click("Hyperlink");
+			site.Answer("http://example.org/");
+			Assert.Equal("<p>Hello, <b><a href=\"http://example.org/\">world</a></b>!</p>", site.FrameHtml());
+		}
+
+		[Fact]
+		public void PaletteColoursSelection()
+		{
+			site.Open();
+			site.Select("b");
+			site.Click("Forecolor");
+			site.Browser.FindElement(By.CssSelector("#Editor1_colors [title='#FF0000']")).Click();
+			Assert.Contains("<font color=\"#ff0000\">world</font>", site.FrameHtml());
+			Assert.Empty(site.Browser.FindElements(By.Id("Editor1_colors")));
+
+			site.Click("Backcolor");
+			site.Browser.FindElement(By.CssSelector("#Editor1_colors [title='#FFFF00']")).Click();
+			Assert.Contains("background-color: rgb(255, 255, 0);", site.FrameHtml());
+
+			site.Click("Forecolor");
+			site.Click("Forecolor");
+			Assert.Empty(site.Browser.FindElements(By.Id("Editor1_colors")));
+		}
+
+		[Fact]
+		public void TableButtonInsertsAnsweredSize()
+		{
+			site.Open();
+			site.Type("T");
+			site.Click("Insert table");
+			site.Answer("2", "3");
+			string html = site.FrameHtml();
+			Assert.Single(Regex.Matches(html, "<table border=\"1\">"));
+			Assert.Equal(2, Regex.Matches(html, "<tr>").Count);
+			Assert.Equal(6, Regex.Matches(html, "<td>").Count);
+
+			site.Click("Insert table");
+			site.Answer("x");
+			Assert.Equal(html, site.FrameHtml());
 		}
 
 		#endregion

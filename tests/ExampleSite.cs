@@ -51,6 +51,7 @@ namespace WebHtmlEdit.Tests
 		// Opens the example page anew and waits for InitText to have filled the frame.
 		public void Open()
 		{
+			Browser.Navigate().GoToUrl("about:blank"); // a new load, not a reload that keeps the form's values
 			Browser.Navigate().GoToUrl(Address);
 			WaitForEditor();
 		}
