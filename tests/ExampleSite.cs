@@ -2,7 +2,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -89,7 +88,6 @@ namespace WebHtmlEdit.Tests
 			foreach (string answer in answers)
 			{
 				var prompt = new WebDriverWait(Browser, TimeSpan.FromSeconds(5)).Until(d => d.SwitchTo().Alert());
-				if (answer == null) { prompt.Dismiss(); continue; }
 				prompt.SendKeys(answer);
 				prompt.Accept();
 			}
