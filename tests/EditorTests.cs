@@ -58,9 +58,7 @@ namespace WebHtmlEdit.Tests
 		public void WordButtonExportsTheHtml()
 		{
 			site.Open();
-			var source = site.Browser.FindElement(By.Id("Editor1_NMH"));
-			site.Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
-			site.WaitFor(() => source.Displayed);
+			var source = site.ShowSource();
 			source.Clear();
 			source.SendKeys("<i>Word</i>");
 			site.Click("Export to word");
@@ -73,9 +71,7 @@ namespace WebHtmlEdit.Tests
 		public void HtmlViewShowsAndTakesBackTheSource()
 		{
 			site.Open();
-			var source = site.Browser.FindElement(By.Id("Editor1_NMH"));
-			site.Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
-			site.WaitFor(() => source.Displayed);
+			var source = site.ShowSource();
 			Assert.False(site.Browser.FindElement(By.Id("Editor1_message")).Displayed);
 			Assert.True(site.Browser.FindElement(By.Id("Editor1_im2")).Displayed);
 			Assert.Equal("<p>Hello, <b>world</b>!</p>", source.GetDomProperty("value"));

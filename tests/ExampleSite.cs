@@ -73,6 +73,15 @@ namespace WebHtmlEdit.Tests
 			"var range = doc.createRange(); range.selectNodeContents(doc.querySelector('" + selector + "'));" +
 			"doc.getSelection().removeAllRanges(); doc.getSelection().addRange(range);");
 
+		// Switches to the HTML view with the Normal tab's link, and gives the textarea that then shows.
+		public IWebElement ShowSource()
+		{
+			var source = Browser.FindElement(By.Id("Editor1_NMH"));
+			Browser.FindElement(By.CssSelector("#Editor1_im1 area")).Click();
+			WaitFor(() => source.Displayed);
+			return source;
+		}
+
 		public void Click(string alt) => Browser.FindElement(By.CssSelector("[alt='" + alt + "']")).Click();
 
 		public void Type(string text)
