@@ -12,15 +12,11 @@ function GetFrameDocument(id)
 	return GetFrame(id).contentWindow.document;
 }
 
-function IsHTMLView(id)
-{
-	return document.getElementById(id + '_NMH').style.display != 'none';
-}
-
 // The current HTML: from the frame in the Normal view, from the textarea in the HTML view.
 function GetHTML(id)
 {
-	return IsHTMLView(id) ? document.getElementById(id + '_NMH').value : GetFrameDocument(id).body.innerHTML;
+	var source = document.getElementById(id + '_NMH');
+	return source.style.display != 'none' ? source.value : GetFrameDocument(id).body.innerHTML;
 }
 
 function InitText(id)
